@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class zombiecontrol : MonoBehaviour
+{
+    public Rigidbody2D gangti;
+    public float speed;
+    public float jumpforce;
+    public Animator anim;
+    public LayerMask ground;
+    public Collider2D coll;
+    public GameObject deadbody;
+    Vector2 checkpoint;
+    public bool isground = true;
+    /// <summary>
+    /// Field initializers run outside the main thread, where Input may not be read; the values are
+    /// overwritten every frame in movement.
+    /// </summary>
+    float horizon = Input.GetAxis("Horizontal");
+    float face = Input.GetAxisRaw("Horizontal");
+
+    void Start()
+    {
+        // Calls a method named "Jump" after five seconds; this class defines no method by that
+        // name.
+        Invoke("Jump",5f);
+    }
+
+
+    void Update()
+    {
+        movement();
+        switchjump();
+    }
+
+    private void movement()
+    {
+        horizon = Input.GetAxis("Horizontal");
+        face = Input.GetAxisRaw("Horizontal");
+
+        if (horizon != 0)
+        {
+            // Each action runs through a coroutine that waits zero seconds, so it takes effect no
+            // earlier than the next frame, giving the companion a one-frame lag behind the player.
+            move();
+        }
+        if (face != 0)
+        {
+            facemove();
+        }
+        if (Input.GetButton("Jump") && isground == true)
+        {
+            latejump();
+        }
+    }
+    private void move()
+    {
+        StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
+        {
+            // horizon is read when the coroutine runs, not when it was started.
+            gangti.velocity = new Vector2(horizon * speed * Time.deltaTime * 2, gangti.velocity.y);
+            anim.SetFloat("running", Mathf.Abs(horizon));
+        },0f));
+    }
+    private void facemove()
+    {
+        StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
+        {
+            transform.localScale = new Vector3(-face, 1, 1);
+        }, 0f));
+    }
+    private void latejump()
+    {
+        StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
+        {
+            gangti.AddForce(Vector2.up * jumpforce);
+            anim.SetBool("jump", true);
+            // Cleared only after the delay, so Jump held across frames can queue several jumps
+            // before this runs.
+            isground = false;
+        }, 0f));
+    }
+
+    private void switchjump()
+    {
+        anim.SetBool("idle", false);
+        if (anim.GetBool("jump") == true)
+        {
+            if (gangti.velocity.y < 0)
+            {
+                anim.SetBool("jump", false);
+                anim.SetBool("fall", true);
+            }
+        }
+        else if (coll.IsTouchingLayers(ground))
+        {
+            anim.SetBool("fall", false);
+            anim.SetBool("idle", true);
+        }
+
+    }
+    public class DelayToInvoke : MonoBehaviour
+    {
+        /// <summary>
+        /// Static helper; the coroutine runs on whichever behaviour calls StartCoroutine.
+        /// </summary>
+        public static IEnumerator DelayToInvokeDo(Action action,float delaySeconds)
+        {
+            yield return new WaitForSeconds(delaySeconds);
+            action();
+        }
+    }
+}
