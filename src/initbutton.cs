@@ -11,5 +11,13 @@ public class initbutton : MonoBehaviour
     }
     void Update()
     {
+        if (EventSystem.current.currentSelectedGameObject == null)
+        {
+            EventSystem.current.SetSelectedGameObject(lastSelect);
+        }
+        else
+        {
+            lastSelect = EventSystem.current.currentSelectedGameObject;
+        }
     }
 }
