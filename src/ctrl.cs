@@ -14,6 +14,7 @@ public class ctrl : MonoBehaviour
     public bool isground = true;
     void Start()
     {
+        checkpoint = transform.position;
     }
 
     
@@ -80,7 +81,7 @@ public class ctrl : MonoBehaviour
             death();
         }
         // Each checkpoint is used once; until the first one is touched, checkpoint stays at the
-        // origin.
+        // level start.
         if(other.gameObject.CompareTag("checkpoint")){
             checkpoint = other.gameObject.transform.position;
             Destroy(other.gameObject);
