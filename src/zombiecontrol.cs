@@ -24,9 +24,7 @@ public class zombiecontrol : MonoBehaviour
 
     void Start()
     {
-        // Calls a method named "Jump" after five seconds; this class defines no method by that
-        // name.
-        Invoke("Jump",5f);
+        Invoke("latejump",5f);
     }
 
 
@@ -74,14 +72,21 @@ public class zombiecontrol : MonoBehaviour
     }
     private void latejump()
     {
+        // Cleared before the delay, so Jump held across frames queues one jump.
+        isground = false;
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             gangti.AddForce(Vector2.up * jumpforce);
             anim.SetBool("jump", true);
-            // Cleared only after the delay, so Jump held across frames can queue several jumps
-            // before this runs.
-            isground = false;
         }, 0f));
+    }
+
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        if (other.gameObject.CompareTag("ground"))
+        {
+            isground = true;
+        }
     }
 
     private void switchjump()
