@@ -1,28 +1,26 @@
-// The host's part, played by Unity's editor and player: builds the scenes on the stand-in in
-// stubs/UnityEngine.cs, joins the scripts' fields, reads typed commands and runs frames.
+// The host's part on the Unity stand-in: builds the scenes, reads typed commands, runs frames.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
+    public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 
-    static GameObject Thing(string name, string tag, float x) => new GameObject(name) { tag = tag, transform = { position = new Vector2(x, 0) } };
+    static GameObject Thing(string name, float x, string tag = null) => new GameObject(name) { tag = tag ?? name, transform = { position = new Vector2(x, 0) } };
 
-    static void Body<T>(string name, float x, GameObject ground, GameObject deadbody) where T : MonoBehaviour, new()
+    static void Body<T>(string name, float x) where T : MonoBehaviour, new()
     {
-        var o = Thing(name, name, x);
+        var o = Thing(name, x);
         dynamic s = o.AddComponent<T>();
         s.gangti = o.AddComponent<Rigidbody2D>();
         s.coll = o.AddComponent<Collider2D>();
         s.anim = o.AddComponent<Animator>();
         s.speed = s.jumpforce = 300f;
-        s.ground = new LayerMask { value = 1 << ground.layer };
-        s.deadbody = deadbody;
-        s.coll.contacts.Add(ground);
+        s.ground = new LayerMask(1 << 8);
+        Engine.objects.Remove(s.deadbody = new GameObject("deadbody"));
+        s.coll.contacts.Add(Find("ground"));
     }
 
     public static void Build(int index)
@@ -30,25 +28,22 @@ public static class Program
         if (index == 0)
         {
             new GameObject("eventsystem").AddComponent<EventSystem>();
-            Thing("menu", null, 0).AddComponent<mainmenu>().gameObject.AddComponent<initbutton>();
+            new GameObject("menu").AddComponent<mainmenu>().gameObject.AddComponent<initbutton>();
             new GameObject("Play");
             new GameObject("Quit");
         }
         else
         {
-            var ground = Thing("ground", "ground", 0);
-            ground.layer = 8;
-            var deadbody = new GameObject("deadbody");
-            Engine.objects.Remove(deadbody);
-            Body<ctrl>("player", 3, ground, deadbody);
-            Body<zombiecontrol>("zombie", 1, ground, deadbody);
+            Thing("ground", 0).layer = 8;
+            Body<ctrl>("player", 3);
+            Body<zombiecontrol>("zombie", 1);
             var camera = new GameObject("camera").AddComponent<follow>();
             camera.target = Find("player").transform;
             camera.smoothing = 0.1f;
-            Thing("checkpoint", "checkpoint", 8);
-            Thing("apple", "apple", 10);
-            Thing("trap", "trap", 12);
-            Thing("exit", "nextlevel", 20);
+            Thing("checkpoint", 8);
+            Thing("apple", 10);
+            Thing("trap", 12);
+            Thing("exit", 20, "nextlevel");
         }
         new GameObject("music").AddComponent<AudioSource>().gameObject.AddComponent<audio>();
     }
@@ -67,19 +62,20 @@ public static class Program
         SceneManager.LoadScene(0);
         for (string line; !Application.hasQuit && (line = Console.ReadLine()) != null;)
         {
-            var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+            var w = (line + " ").Split(' ');
+            var menu = Find("menu")?.GetComponent<mainmenu>();
             switch (w[0])
             {
-                case "play": Find("menu")?.GetComponent<mainmenu>().PlayGame(); break;
-                case "quit": Find("menu")?.GetComponent<mainmenu>().QuitGame(); break;
-                case "select": EventSystem.current.SetSelectedGameObject(Find(w[1])); break;
-                case "click": EventSystem.current.SetSelectedGameObject(null); break;
+                case "play": menu?.PlayGame(); break;
+                case "quit": menu?.QuitGame(); break;
+                case "select":
+                case "click": EventSystem.current.SetSelectedGameObject(Find(w[1])); break;
                 case "touch": Engine.Touch(Find(w.Length > 3 ? w[2] : "player"), Find(w[1])); break;
             }
             Hold(w[0], int.TryParse(w[1], out var n) ? n : 1);
             Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
             foreach (var o in Engine.objects)
-                Console.WriteLine($"  {o.name} {o.transform.position}" + (o.GetComponent<Animator>() is { } a ? $" velocity {(Vector3)o.GetComponent<Rigidbody2D>().velocity} facing {o.transform.localScale.x} {string.Join(" ", a.values)}" : "") + (o.GetComponent<AudioSource>() is { } s ? " playing " + s.isPlaying : ""));
+                Console.WriteLine($"  {o.name} {o.transform.position}" + (o.GetComponent<Animator>() is { } a ? $" velocity {o.GetComponent<Rigidbody2D>().velocity} facing {o.transform.localScale.x} {string.Join(" ", a.values)}" : "") + (o.GetComponent<AudioSource>() is { } s ? " playing " + s.isPlaying : ""));
             if (SceneManager.GetActiveScene().buildIndex == 0) Console.WriteLine("  selected " + EventSystem.current.currentSelectedGameObject?.name);
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine, which no registry serves: only what src/ calls and what the
-// host's part (example/Program.cs, the tests) needs. No renderer and no sound.
+// Stand-in for the Unity engine: what src/ and the host's part (example/, tests/) call. No
+// renderer, no sound; one struct serves as Vector2 and Vector3.
+global using Vector3 = UnityEngine.Vector2;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,13 +16,10 @@ namespace UnityEngine
         static HashSet<MonoBehaviour> started = new();
         public static List<T> Components<T>() => objects.SelectMany(o => o.components).OfType<T>().ToList();
 
-        public static void Send(MonoBehaviour b, string message, params object[] args) =>
-            b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);
-
         public static void Touch(GameObject a, GameObject b)
         {
             a.GetComponent<Collider2D>().contacts.Add(b);
-            foreach (var s in a.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnCollisionEnter2D", new Collision2D { gameObject = b });
+            foreach (var s in a.components.OfType<MonoBehaviour>()) s.Send("OnCollisionEnter2D", new Collision2D(b));
         }
 
         public static void Frame()
@@ -30,8 +28,8 @@ namespace UnityEngine
             Time.time += dt;
             var all = Components<MonoBehaviour>();
             var earlier = tasks.ToList();
-            foreach (var b in all.Where(started.Add).ToList()) Send(b, "Start");
-            foreach (var b in all) Send(b, "Update");
+            foreach (var b in all.Where(started.Add).ToList()) b.Send("Start");
+            foreach (var b in all) b.Send("Update");
             foreach (var t in earlier.Where(t => t.at <= Time.time)) { tasks.Remove(t); t.run(); }
             foreach (var r in Components<Rigidbody2D>())
             {
@@ -41,7 +39,7 @@ namespace UnityEngine
                 else r.velocity = new Vector2(Math.Sign(r.velocity.x) * Math.Max(0, Math.Abs(r.velocity.x) - 0.4f * 9.81f * dt), 0);
                 r.transform.position = r.velocity * dt + r.transform.position;
             }
-            foreach (var b in Components<MonoBehaviour>()) Send(b, "LateUpdate");
+            foreach (var b in all) b.Send("LateUpdate");
         }
     }
 
@@ -67,41 +65,27 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         void Later(Action run, float seconds) => Engine.tasks.Add((Time.time + seconds, run));
-        public void Invoke(string method, float seconds) => Later(() => Engine.Send(this, method), seconds);
+        public void Send(string message, params object[] args) =>
+            GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
+        public void Invoke(string method, float seconds) => Later(() => Send(method), seconds);
         public void StartCoroutine(IEnumerator e) { if (e.MoveNext()) Later(() => StartCoroutine(e), (e.Current as WaitForSeconds)?.seconds ?? 0); }
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
             new GameObject(original.name) { tag = original.tag, layer = original.layer, transform = { position = position, rotation = rotation } };
-        public static void Destroy(GameObject o)
-        {
-            Engine.objects.Remove(o);
-            foreach (var c in Engine.Components<Collider2D>()) c.contacts.Remove(o);
-        }
+        public static void Destroy(GameObject o) { Engine.objects.Remove(o); Engine.Components<Collider2D>().ForEach(c => c.contacts.Remove(o)); }
     }
 
     public class Transform { public Vector3 position, localScale = new(1, 1, 1); public Quaternion rotation; }
     public struct Quaternion { }
-    public struct LayerMask { public int value; }
-    public class Collision2D { public GameObject gameObject; }
-    public class WaitForSeconds { public float seconds; public WaitForSeconds(float s) => seconds = s; }
+    public record struct LayerMask(int value);
+    public record Collision2D(GameObject gameObject);
+    public record WaitForSeconds(float seconds);
 
-    public struct Vector2
+    public record struct Vector2(float x, float y, float z = 0)
     {
-        public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 up => new(0, 1);
         public static Vector2 operator *(Vector2 v, float f) => new(v.x * f, v.y * f);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
-        public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new(v.x, v.y);
-    }
-
-    public struct Vector3
-    {
-        public float x, y, z;
-        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        public static bool operator ==(Vector3 a, Vector3 b) => (a.x, a.y, a.z) == (b.x, b.y, b.z);
-        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b + a * -1) * t;
         public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
@@ -144,20 +128,14 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public int buildIndex; }
+    public record struct Scene(int buildIndex);
 
     public static class SceneManager
     {
         public static Action<int> build;
         static Scene active;
         public static Scene GetActiveScene() => active;
-        public static void LoadScene(int index)
-        {
-            active.buildIndex = index;
-            Engine.objects.Clear();
-            Engine.tasks.Clear();
-            build(index);
-        }
+        public static void LoadScene(int index) { active = new(index); Engine.objects.Clear(); Engine.tasks.Clear(); build(index); }
     }
 }
 
