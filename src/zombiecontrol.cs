@@ -15,12 +15,8 @@ public class zombiecontrol : MonoBehaviour
     public GameObject deadbody;
     Vector2 checkpoint;
     public bool isground = true;
-    /// <summary>
-    /// Field initializers run outside the main thread, where Input may not be read; the values are
-    /// overwritten every frame in movement.
-    /// </summary>
-    float horizon = Input.GetAxis("Horizontal");
-    float face = Input.GetAxisRaw("Horizontal");
+    float horizon;
+    float face;
 
     void Start()
     {
