@@ -17,7 +17,8 @@ public static class Program
         s.gangti = o.AddComponent<Rigidbody2D>();
         s.coll = o.AddComponent<Collider2D>();
         s.anim = o.AddComponent<Animator>();
-        s.speed = s.jumpforce = 300f;
+        s.speed = 5f;
+        s.jumpforce = 300f;
         s.ground = new LayerMask(1 << 8);
         Engine.objects.Remove(s.deadbody = new GameObject("deadbody"));
         s.coll.contacts.Add(Find("ground"));

@@ -30,9 +30,7 @@ public class ctrl : MonoBehaviour
         float face = Input.GetAxisRaw("Horizontal");
         
         if(horizon != 0){
-            // Velocity scales with deltaTime, so speed must be large; horizon 1, speed 300,
-            // deltaTime 0.016 gives about 9.6 units per second.
-            gangti.velocity = new Vector2(horizon * speed * Time.deltaTime * 2, gangti.velocity.y);
+            gangti.velocity = new Vector2(horizon * speed * 2, gangti.velocity.y);
             anim.SetFloat("running",Mathf.Abs(horizon));
         }
         if(face != 0){

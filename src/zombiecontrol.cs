@@ -55,7 +55,7 @@ public class zombiecontrol : MonoBehaviour
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             // horizon is read when the coroutine runs, not when it was started.
-            gangti.velocity = new Vector2(horizon * speed * Time.deltaTime * 2, gangti.velocity.y);
+            gangti.velocity = new Vector2(horizon * speed * 2, gangti.velocity.y);
             anim.SetFloat("running", Mathf.Abs(horizon));
         },0f));
     }

@@ -49,6 +49,10 @@ public class tests
     {
         Hold("right", 1);
         Assert.Equal(10, Velocity(player).x, 0);
+        Time.deltaTime = 1 / 30f;
+        Hold("right", 1);
+        Time.deltaTime = 1 / 60f;
+        Assert.Equal(10, Velocity(player).x, 0);
         Assert.Equal((-1f, 1f), (player.transform.localScale.x, player.GetComponent<Animator>().values["running"]));
     }
 
