@@ -52,18 +52,19 @@ public class zombiecontrol : MonoBehaviour
     }
     private void move()
     {
+        float h = horizon;
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            // horizon is read when the coroutine runs, not when it was started.
-            gangti.velocity = new Vector2(horizon * speed * 2, gangti.velocity.y);
-            anim.SetFloat("running", Mathf.Abs(horizon));
+            gangti.velocity = new Vector2(h * speed * 2, gangti.velocity.y);
+            anim.SetFloat("running", Mathf.Abs(h));
         },0f));
     }
     private void facemove()
     {
+        float f = face;
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            transform.localScale = new Vector3(-face, 1, 1);
+            transform.localScale = new Vector3(-f, 1, 1);
         }, 0f));
     }
     private void latejump()

@@ -110,7 +110,9 @@ public class tests
     public void ZombieRepeatsAFrameLater()
     {
         Hold("right", 2);
-        Assert.True(Velocity(zombie).x == Velocity(player).x && zombie.transform.localScale.x == -1);
+        var run = Velocity(player).x;
+        Hold("wait", 1);
+        Assert.True(Velocity(zombie).x == run && zombie.transform.localScale.x == -1);
         Hold("jump", 3);
         Assert.Equal(Velocity(player).y + 9.81 / 60, Velocity(zombie).y, 3);
         Assert.True(Anim(zombie, "jump"));
