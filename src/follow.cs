@@ -16,10 +16,9 @@ public class follow : MonoBehaviour
         // Skips the lerp when already on the target, and tolerates a destroyed target.
         if(target != null && transform.position != target.position)
         {
-            Vector3 targetposition = target.position;
             // smoothing is a per-frame fraction between 0 and 1; 0.1 closes a tenth of the gap
             // each frame.
-            transform.position = Vector3.Lerp(transform.position, targetposition, smoothing);
+            transform.position = Vector3.Lerp(transform.position, target.position, smoothing);
         }
     }
 }
